@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
-using NovaPDFComponent.EmailOutlookComponentNamespace;
+using IxleFenComponent.EmailOutlookComponentNamespace;
 using System.Net.Mail;
 using System.Xml.Serialization;
 using System.Windows;
@@ -60,8 +60,9 @@ namespace OutlookEmail
                             OutlookPreset.Subject += strLines[counter] + Environment.NewLine;
                         OutlookPreset.Subject = OutlookPreset.Subject.Replace("<null>", "");
                         // Drops the Environment.NewLine added after the last line (two characters
-                        // on Windows). For example, "Hello" and "World" become "Hello\r\nWorld".
-                        OutlookPreset.Subject = OutlookPreset.Subject.Substring(0, OutlookPreset.Subject.Length - 2);
+                        // on Windows, one elsewhere). For example, "Hello" and "World" become
+                        // "Hello\r\nWorld" on Windows.
+                        OutlookPreset.Subject = OutlookPreset.Subject.Substring(0, OutlookPreset.Subject.Length - Environment.NewLine.Length);
                         Utils.WriteLog(Program.logMonitor.LogModules, Program.logMonitor.ModuleID, Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "TRACE", "Parse : subject is " + OutlookPreset.Subject);
                         // Skips the END SUBJECT line and the line after it, so the body starts two
                         // lines later.
@@ -71,7 +72,7 @@ namespace OutlookEmail
                             OutlookPreset.Body += strLines[counter] + Environment.NewLine;
                         OutlookPreset.Body = OutlookPreset.Body.Replace("<null>", "");
                         // Same trim as the subject. An empty body block also makes Parse fail.
-                        OutlookPreset.Body = OutlookPreset.Body.Substring(0, OutlookPreset.Body.Length - 2);
+                        OutlookPreset.Body = OutlookPreset.Body.Substring(0, OutlookPreset.Body.Length - Environment.NewLine.Length);
                         Utils.WriteLog(Program.logMonitor.LogModules, Program.logMonitor.ModuleID, Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "TRACE", "Parse : body is " + OutlookPreset.Body);
                         counter = counter + 2;
 

@@ -1,5 +1,5 @@
 using Microsoft.Win32;
-using NovaPDFComponent.EmailOutlookComponentNamespace;
+using IxleFenComponent.EmailOutlookComponentNamespace;
 using Ops;
 using ServiceClient;
 using System;
@@ -257,7 +257,8 @@ namespace OutlookEmail
                     k2 = subkey.GetValue("ClientPath").ToString();
                     // A backslash is added only when ClientPath does not already end with one, so
                     // the separator is never doubled.
-                    k2 += (k2.EndsWith(@"\") ? String.Empty : @"\") + @"Prilaria\novaPDF " + v + @"\" + oemID + @"\" + host + "_" + port + @"\Config";
+                    // The host and port folder is added once the host is known, below.
+                    k2 += (k2.EndsWith(@"\") ? String.Empty : @"\") + @"Prilaria\novaPDF " + v + @"\" + oemID + @"\";
                 }
                 catch { }
 
@@ -283,6 +284,10 @@ namespace OutlookEmail
                 {
                     filesPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
                         + @"\Softland\novaPDF " + v + @"\" + oemID + @"\" + host + "_" + port + @"\Config";
+                }
+                else
+                {
+                    filesPath = k2 + host + "_" + port + @"\Config";
                 }
             }
             else
