@@ -21,6 +21,9 @@ namespace OutlookEmail
         /// </summary>
         public string SendEmail(KeyValuePair<IxleFenComponent.EmailOutlookComponentNamespace.EmailOutlookPreset, string> emailData)
         {
+            // Both are released in finally, however the call ends.
+            ZipFile zip = null;
+            string strZippedFile = string.Empty;
             try
             {
 
@@ -38,9 +41,8 @@ namespace OutlookEmail
                 ServiceClient.Utils.WriteLog(OutlookEmail.Program.logMonitor.LogModules, OutlookEmail.Program.logMonitor.ModuleID, OutlookEmail.Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "TRACE", "SendEmail : after logon");
                 // The zip object is created even when Compress is off. In that case it is simply
                 // never saved.
-                ZipFile zip = new ZipFile();
+                zip = new ZipFile();
                 ServiceClient.Utils.WriteLog(OutlookEmail.Program.logMonitor.LogModules, OutlookEmail.Program.logMonitor.ModuleID, OutlookEmail.Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "TRACE", "SendEmail : after creating zip instance");
-                string strZippedFile = string.Empty;
 
                 MailItem newMail = (MailItem)outlook.CreateItem(OlItemType.olMailItem);
                 ServiceClient.Utils.WriteLog(OutlookEmail.Program.logMonitor.LogModules, OutlookEmail.Program.logMonitor.ModuleID, OutlookEmail.Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "TRACE", "SendEmail : after creating email item");
@@ -157,17 +159,17 @@ namespace OutlookEmail
 
                     // The archive is named after the PDF. For example, "C:\out\Report.pdf" gives
                     // "Report.zip", or "Report." plus ExtensionText when ChangeExtension is set,
-                    // placed in the temp folder. Replace is case-sensitive and changes every
-                    // ".pdf" in the name, so "Report.PDF" keeps its name unchanged.
+                    // placed in the temp folder. Whatever case the extension has, only it is
+                    // changed.
                     int xchar = emailData.Value.LastIndexOf("\\");
                     strZippedFile = emailData.Value.Substring(xchar + 1);
                     if (emailData.Key.ChangeExtension)
                     {
-                        strZippedFile = strZippedFile.Replace(".pdf", "." + emailData.Key.ExtensionText);
+                        strZippedFile = Path.ChangeExtension(strZippedFile, "." + emailData.Key.ExtensionText);
                     }
                     else
                     {
-                        strZippedFile = strZippedFile.Replace(".pdf", ".zip");
+                        strZippedFile = Path.ChangeExtension(strZippedFile, ".zip");
                     }
 
                     // GetTempPath ends with a separator, so simple concatenation gives a full
@@ -413,8 +415,8 @@ namespace OutlookEmail
 
                     ServiceClient.Utils.WriteLog(OutlookEmail.Program.logMonitor.LogModules, OutlookEmail.Program.logMonitor.ModuleID, OutlookEmail.Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "TRACE", "SendEmail : after sending without showing outlook window");
                 }
-                // The temp archive is removed only after Display or Send returns. Any early return
-                // or exception before this point leaves the archive in the temp folder.
+                // The temp archive is removed after Display or Send returns, or in finally when
+                // an exception comes first.
                 if (emailData.Key.Compress)
                 {
                     if (System.IO.File.Exists(strZippedFile))
@@ -440,6 +442,17 @@ namespace OutlookEmail
                 ServiceClient.Utils.WriteLog(OutlookEmail.Program.logMonitor.LogModules, OutlookEmail.Program.logMonitor.ModuleID, OutlookEmail.Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "ERROR", "SendEmail : error - " + ex.Message);
 
                 return ex.Message;
+            }
+            finally
+            {
+                if (zip != null)
+                {
+                    zip.Dispose();
+                }
+                if (System.IO.File.Exists(strZippedFile))
+                {
+                    System.IO.File.Delete(strZippedFile);
+                }
             }
 
 
