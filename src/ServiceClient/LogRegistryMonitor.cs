@@ -18,7 +18,7 @@ namespace ServiceClient
         public string LogModules { get; private set; }
 
         /// <summary>
-        /// The name under which this program's own module is listed in Modules.
+        /// The name under which this program's own module is listed in LogModules.
         /// </summary>
         public string ModuleID { get { return "OutlookEmail"; } }
 

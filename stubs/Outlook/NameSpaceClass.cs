@@ -12,11 +12,11 @@ namespace Microsoft.Office.Interop.Outlook
             this.folder = folder;
         }
 
-        public object Profile { get; private set; }
-
+        /// <summary>
+        /// There is one profile here, the folder, so logging on changes nothing.
+        /// </summary>
         public void Logon(object Profile, object Password, object ShowDialog, object NewSession)
         {
-            this.Profile = Profile;
         }
 
         /// <summary>
