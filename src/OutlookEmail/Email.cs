@@ -89,7 +89,7 @@ namespace OutlookEmail
                 // the silent case.
                 if (!(emailData.Key.ShowWindow) && !newMail.Recipients.ResolveAll())
                 {
-                    return 12.ToString();
+                    return "12";
                 }
 
                 ServiceClient.Utils.WriteLog(OutlookEmail.Program.logMonitor.LogModules, OutlookEmail.Program.logMonitor.ModuleID, OutlookEmail.Program.logMonitor.IsEnabled, ServiceClient.Utils.LogClient, Path.GetFileName(new StackFrame(true).GetFileName()), new StackFrame(true).GetFileLineNumber(), "TRACE", "SendEmail : after resolving all recipients");
@@ -123,7 +123,7 @@ namespace OutlookEmail
                         }
                         else
                         {
-                            return 13.ToString();
+                            return "13";
                         }
                     }
 
@@ -148,7 +148,7 @@ namespace OutlookEmail
                                 }
                                 else
                                 {
-                                    return 16.ToString();
+                                    return "16";
                                 }
                             }
                         }
@@ -197,7 +197,7 @@ namespace OutlookEmail
                         }
                         else
                         {
-                            return 13.ToString();
+                            return "13";
                         }
                     }
 
@@ -221,7 +221,7 @@ namespace OutlookEmail
                                 }
                                 else
                                 {
-                                    return 16.ToString();
+                                    return "16";
                                 }
                             }
 

@@ -203,7 +203,7 @@ namespace OutlookEmail
                     errorMessageWindow.ShowDialog();
                     errorMessageWindow.waitErrorThread.Abort();
                     errorMessageWindow.Close();
-                    Environment.Exit(15);
+                    Environment.Exit(errCode);
                 }
 
             }
